@@ -1,5 +1,5 @@
 // A plain stand-in for the Unity engine, which can't run here: only the members that the scripts
-// and the start call, each doing what the engine does and no more.
+// and the start call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,15 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Object
-    {
-        // The stand-in destroys nothing on a scene load, so there is nothing to keep.
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-    }
-
-    public class GameObject : Object
+    public class GameObject
     {
         internal readonly List<Component> components = new List<Component>();
 
@@ -35,7 +27,7 @@ namespace UnityEngine
         }
     }
 
-    public class Component : Object
+    public class Component
     {
         public GameObject gameObject { get; internal set; }
 
@@ -55,9 +47,13 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        // Each waiting routine with the game time at which it goes on.
         static readonly List<(IEnumerator routine, float at)> waiting = new List<(IEnumerator, float)>();
         static float gameTime;
+
+        // The stand-in destroys nothing on a scene load, so there is nothing to keep.
+        public static void DontDestroyOnLoad(GameObject target)
+        {
+        }
 
         public void StartCoroutine(IEnumerator routine)
         {
@@ -73,8 +69,7 @@ namespace UnityEngine
             }
         }
 
-        // Lets seconds pass in frames of a quarter second, a length that adds up exactly in floats;
-        // each frame advances game time by its length scaled by Time.timeScale.
+        // Frames of a quarter second add up exactly; each advances game time by that times timeScale.
         public static void PassFrames(float seconds)
         {
             for (float passed = 0; passed < seconds; passed += 0.25f)

@@ -1,5 +1,6 @@
 // The start: does the engine's part for the level scene, and takes typed lines as button presses.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -26,7 +27,7 @@ public static class Scene
 
     public static void Send(string line)
     {
-        if (float.TryParse(line, out var seconds))
+        if (float.TryParse(line, CultureInfo.InvariantCulture, out var seconds))
         {
             MonoBehaviour.PassFrames(seconds);
             return;
